@@ -76,7 +76,7 @@ namespace XNA_GUI_Controls.Tests
         {
             GraphicsDevice.SetRenderTarget(target);
             GraphicsDevice.Clear(Color.Black);
-            batch.Begin();
+            batch.Begin(samplerState: SamplerState.PointClamp);
             Guard(() => control?.Draw(batch));
             batch.End();
             GraphicsDevice.SetRenderTarget(null);
