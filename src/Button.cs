@@ -52,7 +52,7 @@ namespace XNA_GUI_Controls
             // reached, so a set with fewer tiles reuses earlier ones.
             for (int t = 0; t < 3; t++){     
                     sourceRects[t] = tileCollection.GetSourceRect(tID++);
-                    if (tID >= tileCollection.elementCount)
+                    if (tID >= tileCollection.firstGID + tileCollection.elementCount)
                         tID = tileCollection.firstGID;
               }
             PositionChanged += PosChanged;

@@ -59,7 +59,7 @@ namespace XNA_GUI_Controls
             for (int t = 0; t < 4; t++)
             {
                 sourceRects[t] = tileCollection.GetSourceRect(tID++);
-                if (tID >= tileCollection.elementCount)
+                if (tID >= tileCollection.firstGID + tileCollection.elementCount)
                     tID = tileCollection.firstGID;
             }
             OnClick += onClick;
