@@ -134,9 +134,10 @@ namespace XNA_GUI_Controls.Tests
                 Post(null);
         }
 
-        /// <summary>Hosts the control from the next frame on and runs two frames.</summary>
+        /// <summary>Puts the pointer in the window's bottom right corner, hosts the control and runs two frames.</summary>
         public T Show<T>(T shown) where T : Control
         {
+            MoveTo(799, 479);
             control = shown;
             Frames(2);
             return shown;
