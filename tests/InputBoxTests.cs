@@ -1,0 +1,97 @@
+using System.ComponentModel;
+using Microsoft.Xna.Framework;
+using Xunit;
+
+namespace XNA_GUI_Controls.Tests
+{
+    public class InputBoxTests
+    {
+        readonly Host host = Host.Game;
+
+        InputBox Focused()
+        {
+            var box = host.Show(new InputBox("input", new Rectangle(100, 100, 300, 40), null, "", host.Font));
+            host.Click(150, 120);
+            Assert.True(box.Focused);
+            return box;
+        }
+
+        void Type(params string[] keys)
+        {
+            foreach (string key in keys)
+                host.Key(key);
+        }
+
+        [Fact]
+        public void TypesDeletesAndEntersWhileFocused()
+        {
+            var box = Focused();
+            int enters = 0;
+            box.OnEnter += (s, e) => enters++;
+
+            Type("shift+a", "b", "1", "KP_2", "space", "c");
+            Assert.Equal("Ab12 c", box.Text);
+            Type("BackSpace");
+            Assert.Equal("Ab12 ", box.Text);
+            Type("Return");
+            Assert.Equal(1, enters);
+            Assert.False(box.Focused);
+            Type("d");
+            Assert.Equal("Ab12 ", box.Text);
+        }
+
+        [Fact]
+        public void ACentredTextIsDrawnWithTheCursorAtItsEnd()
+        {
+            var box = Focused();
+            box.TextColor = Color.White;
+            Type("a", "b");
+            // "ab" is 16 pixels wide, centred at (250, 120); the blinking cursor follows it.
+            Assert.Equal(Color.White, host.Pixel(242, 112));
+            Assert.Equal(Color.White, host.Pixel(257, 127));
+            Assert.Equal(Color.Black, host.Pixel(241, 112));
+            bool cursorSeen = false;
+            for (int i = 0; i < 2 && !cursorSeen; i++)
+            {
+                System.Threading.Thread.Sleep(250);
+                host.Frames(1);
+                cursorSeen = host.Pixel(260, 120) == Color.White;
+            }
+            Assert.True(cursorSeen);
+        }
+
+        [Fact]
+        public void MaxLenAndTheAcceptFlagsFilterWhatIsTyped()
+        {
+            var box = Focused();
+            box.MaxLen = 3;
+            box.AcceptLowerCase = false;
+            Type("a", "b", "c", "d");
+            Assert.Equal("ABC", box.Text);
+
+            box.MaxLen = 0;
+            box.AcceptLetters = false;
+            Type("e", "5", "space");
+            Assert.Equal("ABC5 ", box.Text);
+
+            box.AcceptLetters = true;
+            box.AcceptNumbers = false;
+            Type("6", "f");
+            Assert.Equal("ABC5 F", box.Text);
+        }
+
+        [Fact]
+        public void AHandledTypeRollsTheCharacterBackAndAClickOutsideDropsFocus()
+        {
+            var box = Focused();
+            box.OnType += (s, e) => ((HandledEventArgs)e).Handled = box.Text.EndsWith("x");
+            Type("a", "x", "b");
+            Assert.Equal("ab", box.Text);
+
+            host.Click(500, 300);
+            Assert.False(box.Focused);
+            Type("c");
+            Assert.Equal("ab", box.Text);
+        }
+    }
+}
