@@ -29,7 +29,7 @@ namespace XNA_GUI_Controls
         /// <summary>
         /// Whether or not to display a titlebar.
         /// </summary>
-        public bool TitleBar;
+        public bool TitleBar { get { return titleBar.Enabled; } set { titleBar.Enabled = value; } }
 
         /// <summary>
         /// A <see cref="FrameBox">FrameBox</see> acting as a titlebar for this <see cref="MessageBox">MessageBox</see>
@@ -101,7 +101,7 @@ namespace XNA_GUI_Controls
             // Dragging moves the box by the mouse's movement since the previous frame. The
             // previous state is stored every frame, even when not dragging, so a drag never jumps
             // on its first frame.
-            if (titleText.Focused)
+            if (TitleBar && titleText.Focused)
             {
                 if (mouseState.LeftButton == ButtonState.Pressed)
                 {

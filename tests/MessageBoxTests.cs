@@ -40,5 +40,26 @@ namespace XNA_GUI_Controls.Tests
             host.Click(530, 187);
             Assert.Equal(1, closes);
         }
+
+        [Fact]
+        public void WithoutTitleBarNothingOfItIsDrawnOrClicked()
+        {
+            var box = Show();
+            box.TitleBar = false;
+            host.Frames(1);
+            Assert.Equal(Color.Black, host.Pixel(200, 122));
+            Assert.Equal(Color.Black, host.Pixel(332, 130));
+            Assert.Equal(Color.Black, host.Pixel(480, 137));
+            host.Click(480, 137);
+            Assert.Equal(0, closes);
+
+            box.TitleBar = true;
+            host.Frames(1);
+            Assert.Equal(Color.Gray, host.Pixel(200, 122));
+            Assert.Equal(Color.Black, host.Pixel(332, 130));
+            Assert.Equal(Color.Blue, host.Pixel(480, 137)); // the pointer is still over the close button
+            host.Click(480, 137);
+            Assert.Equal(1, closes);
+        }
     }
 }
