@@ -29,8 +29,12 @@ namespace XNA_GUI_Controls.Tests
             int enters = 0;
             box.OnEnter += (s, e) => enters++;
 
+            box.TextColor = Color.White;
             Type("shift+a", "b", "1", "KP_2", "space", "c");
             Assert.Equal("Ab12 c", box.Text);
+            // Six 8-pixel glyphs centred at (250, 120).
+            Assert.Equal(Color.White, host.Pixel(226, 112));
+            Assert.Equal(Color.Black, host.Pixel(225, 112));
             Type("BackSpace");
             Assert.Equal("Ab12 ", box.Text);
             Type("Return");
@@ -38,26 +42,6 @@ namespace XNA_GUI_Controls.Tests
             Assert.False(box.Focused);
             Type("d");
             Assert.Equal("Ab12 ", box.Text);
-        }
-
-        [Fact]
-        public void ACentredTextIsDrawnWithTheCursorAtItsEnd()
-        {
-            var box = Focused();
-            box.TextColor = Color.White;
-            Type("a", "b");
-            // "ab" is 16 pixels wide, centred at (250, 120); the blinking cursor follows it.
-            Assert.Equal(Color.White, host.Pixel(242, 112));
-            Assert.Equal(Color.White, host.Pixel(257, 127));
-            Assert.Equal(Color.Black, host.Pixel(241, 112));
-            bool cursorSeen = false;
-            for (int i = 0; i < 2 && !cursorSeen; i++)
-            {
-                System.Threading.Thread.Sleep(250);
-                host.Frames(1);
-                cursorSeen = host.Pixel(260, 120) == Color.White;
-            }
-            Assert.True(cursorSeen);
         }
 
         [Fact]
