@@ -7,11 +7,17 @@ namespace XNA_GUI_Controls.Tests
     {
         readonly Host host = Host.Game;
 
+        /// <summary>Normal, pressed and hover tiles: red, lime and blue.</summary>
+        TileCollection Tiles(ushort firstGID)
+        {
+            return new TileCollection(host.Tiles(3, 1, 16, Color.Red, Color.Lime, Color.Blue), 16, 16, firstGID);
+        }
+
         [Fact]
         public void ShowsHoverPressedAndNormalTilesAndClicksOnce()
         {
-            // A tile set numbered from 1, as a TMX map numbers it: normal, pressed, hover.
-            var tiles = new TileCollection(host.Tiles(3, 1, 16, Color.Red, Color.Lime, Color.Blue), 16, 16, 1);
+            // A tile set numbered from 1, as a TMX map numbers it.
+            var tiles = Tiles(1);
             var button = host.Show(new Button("button", new Rectangle(100, 100, 160, 40), tiles, "OK", host.Font));
             int clicks = 0;
             button.OnClick += (s, e) => clicks++;
@@ -33,7 +39,7 @@ namespace XNA_GUI_Controls.Tests
         [Fact]
         public void ADisabledButtonIsGreyAndSwallowsClicks()
         {
-            var tiles = new TileCollection(host.Tiles(3, 1, 16, Color.Red, Color.Lime, Color.Blue), 16, 16, 0);
+            var tiles = Tiles(0);
             var button = host.Show(new Button("button", new Rectangle(100, 100, 160, 40), tiles, "OK", host.Font) { Disabled = true });
             int clicks = 0;
             button.OnClick += (s, e) => clicks++;
@@ -46,7 +52,7 @@ namespace XNA_GUI_Controls.Tests
         [Fact]
         public void ItsTextStaysCentredAfterItIsMoved()
         {
-            var tiles = new TileCollection(host.Tiles(3, 1, 16, Color.Red, Color.Lime, Color.Blue), 16, 16, 0);
+            var tiles = Tiles(0);
             var button = host.Show(new Button("button", new Rectangle(100, 100, 160, 40), tiles, "OK", host.Font) { TextColor = Color.White });
             Assert.Equal(Color.White, host.Pixel(172, 112));
             Assert.Equal(Color.White, host.Pixel(187, 127));

@@ -165,7 +165,7 @@ namespace XNA_GUI_Controls.Tests
             return pixels[y * 800 + x];
         }
 
-        public static void Xdo(params string[] args)
+        static void Xdo(params string[] args)
         {
             var start = new ProcessStartInfo("xdotool");
             foreach (string a in args)

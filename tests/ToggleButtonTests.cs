@@ -7,11 +7,16 @@ namespace XNA_GUI_Controls.Tests
     {
         readonly Host host = Host.Game;
 
+        /// <summary>Off, on, off with hover and on with hover: red, lime, blue and yellow.</summary>
+        TileCollection Tiles(ushort firstGID)
+        {
+            return new TileCollection(host.Tiles(4, 1, 16, Color.Red, Color.Lime, Color.Blue, Color.Yellow), 16, 16, firstGID);
+        }
+
         [Fact]
         public void EachClickFlipsItOnceWithTheHoverTiles()
         {
-            // Off, on, off with hover and on with hover, numbered from 1.
-            var tiles = new TileCollection(host.Tiles(4, 1, 16, Color.Red, Color.Lime, Color.Blue, Color.Yellow), 16, 16, 1);
+            var tiles = Tiles(1);
             var toggle = host.Show(new ToggleButton("toggle", new Rectangle(100, 100, 160, 40), tiles, null, null));
             int clicks = 0;
             toggle.OnClick += (s, e) => clicks++;
@@ -38,7 +43,7 @@ namespace XNA_GUI_Controls.Tests
         [Fact]
         public void ADisabledToggleStaysAsItIsGreyAndSwallowsClicks()
         {
-            var tiles = new TileCollection(host.Tiles(4, 1, 16, Color.Red, Color.Lime, Color.Blue, Color.Yellow), 16, 16, 0);
+            var tiles = Tiles(0);
             var toggle = host.Show(new ToggleButton("toggle", new Rectangle(100, 100, 160, 40), tiles, null, null) { Disabled = true });
             int clicks = 0;
             toggle.OnClick += (s, e) => clicks++;
