@@ -165,20 +165,28 @@ namespace XNA_GUI_Controls.Tests
             return pixels[y * 800 + x];
         }
 
-        static void Xdo(params string[] args)
+        static string Xdo(params string[] args)
         {
-            var start = new ProcessStartInfo("xdotool");
+            var start = new ProcessStartInfo("xdotool") { RedirectStandardOutput = true };
             foreach (string a in args)
                 start.ArgumentList.Add(a);
             using (var p = Process.Start(start))
+            {
+                string output = p.StandardOutput.ReadToEnd();
                 p.WaitForExit();
-            Thread.Sleep(20);
+                Thread.Sleep(20);
+                return output;
+            }
         }
 
+        /// <summary>Moves the pointer by relative motion from where it is, as a real mouse does: SDL misses a jump.</summary>
         public void MoveTo(int x, int y)
         {
             Rectangle window = On(() => Window.ClientBounds);
-            Xdo("mousemove", (window.X + x).ToString(), (window.Y + y).ToString());
+            // getmouselocation --shell prints the lines X=..., Y=..., SCREEN=... and WINDOW=...
+            string[] at = Xdo("getmouselocation", "--shell").Split('\n');
+            int dx = window.X + x - int.Parse(at[0].Substring(2)), dy = window.Y + y - int.Parse(at[1].Substring(2));
+            Xdo("mousemove_relative", "--", dx.ToString(), dy.ToString());
             Frames(1);
         }
 

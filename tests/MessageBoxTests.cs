@@ -28,9 +28,14 @@ namespace XNA_GUI_Controls.Tests
             Assert.Equal(Color.Black, host.Pixel(332, 130));
             Assert.Equal(Color.Red, host.Pixel(480, 137));
 
-            // What a drag of the title does each frame: the box moves with its title bar, text and close button.
-            box.Position = new Rectangle(250, 200, 300, 120);
-            host.Frames(1);
+            // A drag of the title text by (50, 50) moves the box with its title bar, text and close button.
+            host.MoveTo(300, 138);
+            host.Press();
+            host.MoveTo(325, 163);
+            host.MoveTo(350, 188);
+            host.Release();
+            Assert.Equal(new Rectangle(250, 200, 300, 120), box.Position);
+            Assert.Equal(Color.White, host.Pixel(260, 300));
             Assert.Equal(Color.Black, host.Pixel(392, 252));
             Assert.Equal(Color.White, host.Pixel(391, 252));
             Assert.Equal(Color.Black, host.Pixel(382, 180));
