@@ -194,12 +194,12 @@ namespace XNA_GUI_Controls
                         #region New key stuff
                         // Only keys that went down this frame are typed, so a held key is not
                         // repeated. Several new keys in the same frame are appended in the order
-                        // the keyboard state lists them.
+                        // the keyboard state lists them, until MaxLen is reached.
                         var newKeys = keyboardState.GetPressedKeys().Except(pressedKeys).ToArray(); //Checks to see if any keys have been pressed that weren't pressed last frame.
                         for (int i = 0; i < newKeys.Length; i++)
                         {
                             char addKey;
-                            if (IsValid(newKeys[i], out addKey))
+                            if (IsValid(newKeys[i], out addKey) && (MaxLen == 0 || Text.Length < MaxLen))
                             {
                                 var tempText = Text;
                                 Text += addKey;

@@ -50,11 +50,10 @@ namespace XNA_GUI_Controls
                     // before the width check.
                     if (s != 0)
                         xCoord += spaceSize.X;
-                    if (xCoord > Position.Width)
+                    if (xCoord > Position.Width && s != start)
                     {
-                        // Closes the current line just before the word that overflowed. For s ==
-                        // start this would add an empty line, which only happens when the first
-                        // word alone is wider than the area.
+                        // Closes the current line just before the word that overflowed. A first
+                        // word wider than the area has no line before it to close.
                         Lines.Add(string.Join(" ", split, start, s - start));
                         start = s;
                         // The overflowing word opens the new line, so the running width restarts
