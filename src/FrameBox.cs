@@ -164,9 +164,9 @@ namespace XNA_GUI_Controls
                 int paddingH = pixelsToBeFilled % Collection.tileH;
                 for (int i = 0; i < hCount; i++)
                 {
-                    spriteBatch.Draw(Collection.texture, new Rectangle(Position.X, Position.Y + cornerH + i * Collection.tileH, cornerW, (int)Collection.tileH),
+                    spriteBatch.Draw(Collection.texture, new Rectangle(Position.X, Position.Y + cornerH + i * Collection.tileH, cornerW, Collection.tileH),
 Collection.GetSourceRect(3), Color);//left
-                    spriteBatch.Draw(Collection.texture, new Rectangle(Position.Right - cornerW, Position.Y + cornerH + i * Collection.tileH, cornerW, (int)Collection.tileH),
+                    spriteBatch.Draw(Collection.texture, new Rectangle(Position.Right - cornerW, Position.Y + cornerH + i * Collection.tileH, cornerW, Collection.tileH),
    Collection.GetSourceRect(5), Color);//Right
                 }
 
