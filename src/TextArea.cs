@@ -39,7 +39,6 @@ namespace XNA_GUI_Controls
                 Lines = new List<string>();
                 string[] split = _text.Split(' ');
                 Vector2 spaceSize = Font.MeasureString(" ");
-                float Height = Font.MeasureString("|").Y;
                 float xCoord = 0;
                 int start = 0;
                 for (int s = 0; s < split.Length; s++)
