@@ -163,10 +163,10 @@ namespace XNA_GUI_Controls
                     {
                         if (Text.Length != 0)
                         {
-                            TimeSpan nineffectivediff = DateTime.Now - SinceLastDelete;//Problem: Trying to delete to fast starts deleting the entire string
+                            TimeSpan sinceDelete = DateTime.Now - SinceLastDelete;//Problem: Trying to delete to fast starts deleting the entire string
                             // Backspace is held-key based rather than edge based, so it is
                             // rate-limited to one character per 100 ms.
-                            if (nineffectivediff.TotalMilliseconds > 100)
+                            if (sinceDelete.TotalMilliseconds > 100)
                             {
                                 char[] shortenedString = new char[Text.Length - 1];//Next few For's are used to shorten the given char[]
                                 for (int i = 0; i < Text.Length - 1; i++)
