@@ -68,8 +68,8 @@ namespace XNA_GUI_Controls
             this.titleBar.AddChild(titleText);
             // The close button is placed in absolute coordinates, 8 pixels in from the right of
             // the title bar and 22 pixels above the box top, so it lines up inside the title bar.
-            Button closeonbutton = new Button(String.Format("{0}_titlebar_closebutton", Name), new Rectangle(position.Right - 28, position.Y - 22, 20, 20), closeButton, null, null, Close);
-            this.titleBar.AddChild(closeonbutton);
+            Button titleCloseButton = new Button(String.Format("{0}_titlebar_closebutton", Name), new Rectangle(position.Right - 28, position.Y - 22, 20, 20), closeButton, null, null, Close);
+            this.titleBar.AddChild(titleCloseButton);
             // A 10-pixel margin is kept on every side between the frame and the body text.
             textArea = new TextArea(String.Format("{0}_textarea", Name), new Rectangle(position.X + 10, position.Y + 10, position.Width - 20, position.Height - 20), text, font);
             this.AddChild(textArea);
